@@ -1043,7 +1043,7 @@ public class GameScene : MonoBehaviour
 
 	public void ShowShop(bool p_isUnlocked = false)
 	{
-		if (m_objectShop.transform.localPosition.y == 0f && ShopScene.instance.GetShopType() == SHOP_TYPE.SHOP)
+		if (m_objectShop.transform.localPosition.y == 13f && ShopScene.instance.GetShopType() == SHOP_TYPE.SHOP)
 		{
 			LeanTween.cancel(m_objectShop);
 			LeanTween.moveLocalY(m_objectShop.gameObject, -900f, 0.5f).setLoopCount(2).setEase(LeanTweenType.easeInOutCubic);
@@ -1064,7 +1064,7 @@ public class GameScene : MonoBehaviour
 	{
 		if (m_eeState != EGAME_STATE.INGAME)
 		{
-			if (m_objectShop.transform.localPosition.y == 0f && ShopScene.instance.GetShopType() == SHOP_TYPE.IAP)
+			if (m_objectShop.transform.localPosition.y == 13f && ShopScene.instance.GetShopType() == SHOP_TYPE.IAP)
 			{
 				LeanTween.cancel(m_objectShop);
 				LeanTween.moveLocalY(m_objectShop.gameObject, -900f, 0.5f).setLoopCount(2).setEase(LeanTweenType.easeInOutCubic);

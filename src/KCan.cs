@@ -33,6 +33,7 @@ public class KCan : MonoBehaviour {
                             if (dieCount <= 0 && scoreCount > 0)
                             {
                                 GameScene.instance.Score(1);
+                                GameScene.instance.m_ekState = KGAME_STATE.IDLE;
                             }
                             else
                             {
@@ -54,6 +55,7 @@ public class KCan : MonoBehaviour {
     public void OnKick()
     {
         this.Reset();
+        GameScene.instance.m_ekState = KGAME_STATE.KICKED;
     }
 
     public void Reset()

@@ -8,7 +8,9 @@ public class PlatformObject : MonoBehaviour
     public bool isHeightLock;
     public float defaultHeight;
 
-    public MOVESTATES isMoving;
+    public enum PLATFORMMOVE { NORMAL, MOVING }
+
+    public PLATFORMMOVE isMoving;
 
     void Start()
     {

@@ -1,0 +1,6 @@
+public enum EGAME_STATE
+{
+	START,
+	INGAME,
+	RESULT
+}

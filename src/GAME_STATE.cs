@@ -1,0 +1,7 @@
+public enum GAME_STATE
+{
+	START,
+	IDLE,
+	RESULTS,
+	PLAY_END
+}

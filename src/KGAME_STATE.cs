@@ -1,0 +1,7 @@
+public enum KGAME_STATE
+{
+	START,
+	IDLE,
+	KICKED,
+	RESULT
+}

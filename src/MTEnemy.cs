@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MTEnemy : MonoBehaviour
+{
+	public float m_moveDirection;
+}

@@ -1,0 +1,5 @@
+public enum SHOP_TYPE
+{
+	SHOP,
+	IAP
+}

@@ -1,0 +1,7 @@
+public enum ZIAPItem
+{
+	COIN_400,
+	COIN_1000,
+	COIN_3000,
+	COIN_5000
+}
