@@ -44,14 +44,14 @@ public class WaterBottle : MonoBehaviour
                     Land();
                 }
             }
-            else if (GameScene.instance.GetLevel() > 7 && GetComponent<Rigidbody2D>().angularVelocity < 10 && GetComponent<Rigidbody2D>().angularVelocity > -10)
+            else if (GameScene.instance.GetLevel() > 7 && GameScene.instance.GetLevel() <= 40 && GetComponent<Rigidbody2D>().angularVelocity < 10 && GetComponent<Rigidbody2D>().angularVelocity > -10)
             {
                 if (transform.localEulerAngles.z < 20 || transform.localEulerAngles.z > 340)
                 {
                     Land();
                 }
             }
-            else if (GetComponent<Rigidbody2D>().angularVelocity < 60 && GetComponent<Rigidbody2D>().angularVelocity > -60)
+            else if (GameScene.instance.GetLevel() <= 7 && GetComponent<Rigidbody2D>().angularVelocity < 60 && GetComponent<Rigidbody2D>().angularVelocity > -60)
             {
                 if (transform.localEulerAngles.z < 20 || transform.localEulerAngles.z > 340)
                 {

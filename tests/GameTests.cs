@@ -222,7 +222,6 @@ public class GameTests : SceneTest
 		Assert.Equal(1, ZSingleton<ZAdsMgr>.Instance.removeAds);
 		game.ShowAdPopup("Coins?", "Watch an ad");
 		Assert.False(Engine.Answer(true));
-		Engine.Log.Clear();
 		Engine.Reset(Application.persistentDataPath);
 		StartGame();
 		Assert.False(Logged("ad banner"));
