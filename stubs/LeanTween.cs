@@ -112,64 +112,52 @@ public class LeanTween : MonoBehaviour
 		return tween;
 	}
 
-	static float Angle(float degrees) => degrees > 180f ? degrees - 360f : degrees;
+	static LTDescr Tween(GameObject go, float time, Vector3 from, Vector3 to, Action<Vector3> set) => Add(go, time, f => set(Vector3.Lerp(from, to, f)));
 
-	public static LTDescr move(GameObject go, Vector3 to, float time)
-	{
-		Vector3 from = go.transform.position;
-		return Add(go, time, f => go.transform.position = Vector3.Lerp(from, to, f));
-	}
+	public static LTDescr move(GameObject go, Vector3 to, float time) => Tween(go, time, go.transform.position, to, v => go.transform.position = v);
 
 	public static LTDescr moveX(GameObject go, float to, float time)
 	{
-		float from = go.transform.position.x;
-		return Add(go, time, f => { Vector3 p = go.transform.position; go.transform.position = new Vector3(from + (to - from) * f, p.y, p.z); });
+		Vector3 p = go.transform.position;
+		return Tween(go, time, p, new Vector3(to, p.y, p.z), v => go.transform.position = v);
 	}
 
 	public static LTDescr moveY(GameObject go, float to, float time)
 	{
-		float from = go.transform.position.y;
-		return Add(go, time, f => { Vector3 p = go.transform.position; go.transform.position = new Vector3(p.x, from + (to - from) * f, p.z); });
+		Vector3 p = go.transform.position;
+		return Tween(go, time, p, new Vector3(p.x, to, p.z), v => go.transform.position = v);
 	}
 
-	public static LTDescr moveLocal(GameObject go, Vector3 to, float time)
-	{
-		Vector3 from = go.transform.localPosition;
-		return Add(go, time, f => go.transform.localPosition = Vector3.Lerp(from, to, f));
-	}
+	public static LTDescr moveLocal(GameObject go, Vector3 to, float time) => Tween(go, time, go.transform.localPosition, to, v => go.transform.localPosition = v);
 
 	public static LTDescr moveLocalY(GameObject go, float to, float time)
 	{
-		float from = go.transform.localPosition.y;
-		return Add(go, time, f => { Vector3 p = go.transform.localPosition; go.transform.localPosition = new Vector3(p.x, from + (to - from) * f, p.z); });
+		Vector3 p = go.transform.localPosition;
+		return Tween(go, time, p, new Vector3(p.x, to, p.z), v => go.transform.localPosition = v);
 	}
 
-	public static LTDescr scale(GameObject go, Vector3 to, float time)
-	{
-		Vector3 from = go.transform.localScale;
-		return Add(go, time, f => go.transform.localScale = Vector3.Lerp(from, to, f));
-	}
+	public static LTDescr scale(GameObject go, Vector3 to, float time) => Tween(go, time, go.transform.localScale, to, v => go.transform.localScale = v);
 
 	public static LTDescr scaleY(GameObject go, float to, float time)
 	{
-		float from = go.transform.localScale.y;
-		return Add(go, time, f => { Vector3 s = go.transform.localScale; go.transform.localScale = new Vector3(s.x, from + (to - from) * f, s.z); });
+		Vector3 s = go.transform.localScale;
+		return Tween(go, time, s, new Vector3(s.x, to, s.z), v => go.transform.localScale = v);
 	}
 
-	/// <summary>Turns the short way: the start angle is read from -180 to 180.</summary>
+	/// <summary>Turns the short way: the start angles are read from -180 to 180.</summary>
+	static Vector3 Angles(GameObject go)
+	{
+		Vector3 e = go.transform.localEulerAngles;
+		return new Vector3(e.x > 180f ? e.x - 360f : e.x, e.y > 180f ? e.y - 360f : e.y, e.z > 180f ? e.z - 360f : e.z);
+	}
+
 	public static LTDescr rotateZ(GameObject go, float to, float time)
 	{
-		Vector3 e = go.transform.localEulerAngles;
-		float from = Angle(e.z);
-		return Add(go, time, f => go.transform.localEulerAngles = new Vector3(e.x, e.y, from + (to - from) * f));
+		Vector3 e = Angles(go);
+		return Tween(go, time, e, new Vector3(e.x, e.y, to), v => go.transform.localEulerAngles = v);
 	}
 
-	public static LTDescr rotateLocal(GameObject go, Vector3 to, float time)
-	{
-		Vector3 e = go.transform.localEulerAngles;
-		Vector3 from = new Vector3(Angle(e.x), Angle(e.y), Angle(e.z));
-		return Add(go, time, f => go.transform.localEulerAngles = Vector3.Lerp(from, to, f));
-	}
+	public static LTDescr rotateLocal(GameObject go, Vector3 to, float time) => Tween(go, time, Angles(go), to, v => go.transform.localEulerAngles = v);
 
 	/// <summary>Acts on the object's SpriteRenderer or UI Image.</summary>
 	public static LTDescr alpha(GameObject go, float to, float time)
