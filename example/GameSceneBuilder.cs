@@ -21,7 +21,7 @@ public static class GameSceneBuilder
 		game.RATEUS_URL_ANDROID = "https://example.com/rateus";
 		game.MOREGAMES_URL_ANDROID = "https://example.com/moregames";
 		game.FOLLOWUS_URL_ANDROID = "https://example.com/followus";
-		game.GAME_HASHTAG = "#throwit";
+		game.GAME_HASHTAG = "#mygame";
 
 		GameScene scene = new GameObject("GameScene").AddComponent<GameScene>();
 		foreach (FieldInfo f in typeof(GameScene).GetFields(BindingFlags.Public | BindingFlags.Instance))

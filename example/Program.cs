@@ -14,7 +14,7 @@ public static class Program
 
 	public static void Main(string[] args)
 	{
-		Engine.Reset(args.Length > 0 ? args[0] : Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "throwit"));
+		Engine.Reset(args.Length > 0 ? args[0] : Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "unity-game"));
 		Engine.Echo = true;
 		GameScene scene = GameSceneBuilder.Build();
 		Engine.Frame(Frame);

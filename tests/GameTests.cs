@@ -290,7 +290,7 @@ public class GameTests : SceneTest
 		Engine.Run(0.1f);
 		string share = Engine.Log.Single(l => l.StartsWith("start activity"));
 		Assert.Contains("EXTRA_TEXT=my best", share);
-		Assert.Contains("file://" + Application.persistentDataPath + "/archereagle_screenshot.png", share);
+		Assert.Contains("file://" + Application.persistentDataPath + "/" + game.ScreenshotName, share);
 		Assert.Contains("type=image/png", share);
 	}
 
@@ -304,7 +304,7 @@ public class GameTests : SceneTest
 		Assert.True(Logged("dialog: allow WRITE_EXTERNAL_STORAGE?"));
 		Engine.Answer(allow);
 		Engine.Run(0.1f);
-		Assert.Contains(Engine.Log, l => l.StartsWith("start activity") && l.Contains("EXTRA_TEXT=#throwit"));
+		Assert.Contains(Engine.Log, l => l.StartsWith("start activity") && l.Contains("EXTRA_TEXT=#mygame"));
 		Assert.Contains("share_button", Analytics.Events);
 	}
 

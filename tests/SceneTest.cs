@@ -10,7 +10,7 @@ using Xunit;
 public abstract class SceneTest : IDisposable
 {
 	protected const float F = 1f / 60f;
-	readonly string m_dataPath = Path.Combine(Path.GetTempPath(), "throwit-tests", Guid.NewGuid().ToString());
+	readonly string m_dataPath = Path.Combine(Path.GetTempPath(), "unity-game-tests", Guid.NewGuid().ToString());
 
 	protected SceneTest() => Engine.Reset(m_dataPath);
 
