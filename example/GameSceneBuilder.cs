@@ -7,7 +7,7 @@ using UnityEngine.UI;
 
 public static class GameSceneBuilder
 {
-	public static readonly string[] Modes = { "CLASSIC", "HARD", "ENDLESS" };
+	static readonly string[] Modes = { "CLASSIC", "HARD", "ENDLESS" };
 
 	public static GameScene Build()
 	{

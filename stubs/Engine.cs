@@ -318,9 +318,12 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		public Coroutine StartCoroutine(IEnumerator routine) => routine == null ? null : new Coroutine(this, routine, null);
+		public Coroutine StartCoroutine(IEnumerator routine) => StartCoroutine(routine, null);
 
-		public Coroutine StartCoroutine(string methodName) => StartCoroutine((IEnumerator)Engine.Invoke(this, methodName));
+		/// <summary>Only a coroutine started by name stops by name, as in Unity.</summary>
+		public Coroutine StartCoroutine(string methodName) => StartCoroutine((IEnumerator)Engine.Invoke(this, methodName), methodName);
+
+		Coroutine StartCoroutine(IEnumerator routine, string methodName) => routine == null ? null : new Coroutine(this, routine, methodName);
 
 		public void StopCoroutine(string methodName)
 		{
@@ -345,7 +348,7 @@ namespace UnityEngine
 		{
 			this.owner = owner;
 			this.routine = routine;
-			this.method = method ?? routine.GetType().Name.Split('>')[0].TrimStart('<');
+			this.method = method;
 			frame = Engine.frameCount;
 			Engine.coroutines.Add(this);
 			Step();

@@ -121,7 +121,7 @@ public class GameTests : SceneTest
 		game.AddCoins(7);
 		game.Die();
 		game.Die();
-		Assert.Contains(game.m_textMiss.text, new[] { "Woo!", "Yo!", "Hey!", "Zup!", "Ye!", "Miss!", "Here", "Here!" });
+		Assert.Contains(game.m_textMiss.text, MissWords);
 		Assert.Equal(7, PlayerPrefs.GetInt("Hit"));
 		Assert.Equal("BEST 1", game.m_bestScoreTag.text);
 		Assert.Equal(1, GameServices.Scores["leaderboard_classic"]);

@@ -6,8 +6,6 @@ using Xunit;
 
 public class ModeTests : SceneTest
 {
-	static readonly string[] MissWords = { "Woo!", "Yo!", "Hey!", "Zup!", "Ye!", "Miss!", "Here", "Here!" };
-
 	static SFXHandler Sounds(string name) => new SFXHandler { m_listAudio = new List<AudioClip> { new AudioClip { name = name } } };
 
 	static GameObject Tagged(string tag, params System.Type[] components)

@@ -10,6 +10,7 @@ using Xunit;
 public abstract class SceneTest : IDisposable
 {
 	protected const float F = 1f / 60f;
+	protected static readonly string[] MissWords = { "Woo!", "Yo!", "Hey!", "Zup!", "Ye!", "Miss!", "Here", "Here!" };
 	readonly string m_dataPath = Path.Combine(Path.GetTempPath(), "unity-game-tests", Guid.NewGuid().ToString());
 
 	protected SceneTest() => Engine.Reset(m_dataPath);
