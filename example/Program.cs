@@ -57,6 +57,8 @@ public static class Program
 			}
 			PrintTexts();
 		}
+		// The input has ended: the app is closed.
+		if (!Engine.Log.Contains("quit")) Application.Quit();
 	}
 
 	/// <summary>A button of the UI: the GameScene method that it calls, with its arguments.</summary>

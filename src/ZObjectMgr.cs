@@ -27,16 +27,16 @@ public class ZObjectMgr : ZSingleton<ZObjectMgr>
 	}
 
 	/// <summary>
-	/// Activates a free copy at position; null when all are in use.
+	/// Activates a free copy at position; when all are in use, the one spawned longest ago.
 	/// </summary>
 	public GameObject Spawn2D(string name, Vector3 position)
 	{
-		GameObject copy = m_pools[name].Find(o => !o.activeSelf);
-		if (copy != null)
-		{
-			copy.transform.position = position;
-			copy.SetActive(true);
-		}
+		List<GameObject> pool = m_pools[name];
+		GameObject copy = pool.Find(o => !o.activeSelf) ?? pool[0];
+		pool.Remove(copy);
+		pool.Add(copy);
+		copy.transform.position = position;
+		copy.SetActive(true);
 		return copy;
 	}
 

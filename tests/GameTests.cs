@@ -323,7 +323,10 @@ public class GameTests : SceneTest
 		Key(KeyCode.F);
 		Engine.Run(5.2f);
 		Assert.Equal("LEVEL 2", game.m_textLevelIndicator.text);
+		PlayerPrefs.SetInt("Hit", 10010);
 		Key(KeyCode.Escape);
 		Assert.True(Logged("quit"));
+		Engine.Reset(Application.persistentDataPath);
+		Assert.Equal("10010/100", StartGame().m_textHit.text);
 	}
 }

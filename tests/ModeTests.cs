@@ -282,8 +282,10 @@ public class ModeTests : SceneTest
 		Assert.Equal(new Vector3(1f, 2f), poop.transform.position);
 		Assert.False(poop.GetComponent<Rigidbody2D>().isKinematic);
 		Assert.True(Logged("sound plop"));
-		for (int i = 1; i < 20; i++) Assert.NotNull(ZSingleton<ZObjectMgr>.Instance.Spawn2D("poop", Vector3.zero));
-		Assert.Null(ZSingleton<ZObjectMgr>.Instance.Spawn2D("poop", Vector3.zero));
+		for (int i = 1; i < 20; i++) Assert.NotSame(poop, ZSingleton<ZObjectMgr>.Instance.Spawn2D("poop", Vector3.zero));
+		character.m_objectHairRoot.transform.position = new Vector3(3f, 4f);
+		character.Poop();
+		Assert.Equal(new Vector3(3f, 4f), poop.transform.position);
 	}
 
 	[Fact]
