@@ -7,7 +7,7 @@ public class EmojiTapParticle : MonoBehaviour {
     private bool m_isEnabled = false;
     private Vector3 m_origPos;
     private Color m_colorDefault;
-    private float alphaValue = 255;
+    private float alphaValue = 1;
 	// Use this for initialization
 	void Start () {
         // Stored before any fading, so enableParticle can restore it.
@@ -22,15 +22,18 @@ public class EmojiTapParticle : MonoBehaviour {
         m_isEnabled = p_isEnabled;
         this.gameObject.SetActive(m_isEnabled);
         GetComponent<Image>().color = m_colorDefault;
+        alphaValue = m_colorDefault.a;
+        if (m_isEnabled)
+        {
+            // Read once, so the rise starts from where the particle is shown.
+            m_origPos = this.transform.position;
+            MoveUp();
+        }
     }
 	// Update is called once per frame
 	void Update () {
         if (m_isEnabled)
         {
-            // Read every frame, so the tweens below restart from the current position.
-            m_origPos = this.transform.position;
-
-            MoveUp();
             alphaValue -= 1.0f * Time.deltaTime;
             GetComponent<Image>().color = new Color(m_colorDefault.r, m_colorDefault.g, m_colorDefault.b, alphaValue);
         }
@@ -40,7 +43,7 @@ public class EmojiTapParticle : MonoBehaviour {
     {
         // When the rise finishes, the particle switches itself off.
         LeanTween.moveY(this.gameObject, m_origPos.y + 1.0f, 0.35f).setOnComplete(Disappear);
-        LeanTween.color(this.gameObject, new Color(255, 255, 255, 0), 1.0f);
+        LeanTween.color(this.gameObject, new Color(m_colorDefault.r, m_colorDefault.g, m_colorDefault.b, 0), 1.0f);
     }
 
     private void Disappear()

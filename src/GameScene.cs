@@ -495,7 +495,7 @@ public class GameScene : MonoBehaviour
 		{
 			return;
 		}
-		m_currentThrowTime += Time.deltaTime;
+		m_currentThrowTime += Time.unscaledDeltaTime;
 		if (!ZSingleton<ZCrossPromotionManager>.Instance.isCrossPromoVisible)
 		{
 			switch (m_isThrowingState)
@@ -951,6 +951,7 @@ public class GameScene : MonoBehaviour
 		ZSingleton<ZAudioMgr>.Instance.PlaySFX(m_audioButton);
 		m_screenshotText = text;
 		m_screenshotPath = Application.persistentDataPath + "/" + ScreenshotName;
+		File.Delete(m_screenshotPath);
 		Application.CaptureScreenshot(ScreenshotName);
 		StartCoroutine("ScreenshotWriteCheck");
 	}
@@ -1000,7 +1001,7 @@ public class GameScene : MonoBehaviour
 		AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
 		AndroidJavaObject jChooser = intentClass.CallStatic<AndroidJavaObject>("createChooser", new object[2] { intentObject, subject });
 		currentActivity.Call("startActivity", new object[1] { jChooser });
-		return null;
+		yield break;
 	}
 
 	public void Share(string shareText, string imagePath, string url, string subject = "")
@@ -1257,7 +1258,7 @@ public class GameScene : MonoBehaviour
 			m_currentHits -= 250;
 			PlayerPrefs.SetInt("Hit", m_currentHits);
 			PlayerPrefs.SetInt("ballbought" + count, 1);
-			ZSingleton<ZAnalytics>.Instance.SendSpendShopItemEvent("ballbought" + count, m_listPrices[m_currentPurchaseCount]);
+			ZSingleton<ZAnalytics>.Instance.SendSpendShopItemEvent("ballbought" + count, 250);
 			ZSingleton<ZAnalytics>.Instance.SendCharComplete("ball", m_currentPurchaseCount);
 			m_textHit.text = m_currentHits + "/" + GetCurrentShopPrice() + m_stringSuffix;
 			m_textHit2.text = m_currentHits + "/" + GetCurrentShopPrice() + m_stringSuffix;
@@ -1400,7 +1401,7 @@ public class GameScene : MonoBehaviour
 
 	private void PlayRandomMissSfx()
 	{
-		float num = UnityEngine.Random.Range(0, 5);
+		float num = UnityEngine.Random.Range(0, 6);
 		switch ((int)num)
 		{
 		case 0:

@@ -24,7 +24,7 @@ public class KCan : MonoBehaviour {
                 {
                     if (this.gameObject.GetComponent<Rigidbody2D>().velocity.y <= 1.0f && isGoingUp == false)
                     {
-                        if ((this.gameObject.transform.localEulerAngles.z > -5.0f && this.gameObject.transform.localEulerAngles.z < 5.0f) ||
+                        if ((this.gameObject.transform.localEulerAngles.z > 355.0f || this.gameObject.transform.localEulerAngles.z < 5.0f) ||
                             (this.gameObject.transform.localEulerAngles.z > 175.0f && this.gameObject.transform.localEulerAngles.z < 185.0f) ||
                             (this.gameObject.transform.localEulerAngles.z > 85.0f && this.gameObject.transform.localEulerAngles.z < 95.0f) ||
                             (this.gameObject.transform.localEulerAngles.z > 265.0f && this.gameObject.transform.localEulerAngles.z < 275.0f) ||

@@ -22,8 +22,8 @@ public class RewardParticleForce : MonoBehaviour
     {
         for (int i = 0; i < m_coinObj.Count; i++)
         {
-            float posx = Random.Range(-5, 5);
-            float posy = Random.Range(-5, 5);
+            float posx = Random.Range(-5f, 5f);
+            float posy = Random.Range(-5f, 5f);
             
             float speed = Random.Range(0.3f, 1.3f);
 
@@ -36,7 +36,7 @@ public class RewardParticleForce : MonoBehaviour
             m_coinObj[i].GetComponent<EmojiRewardParticle>().m_travelTime = speed;
             
             m_coinObj[i].GetComponent<EmojiRewardParticle>().MoveParticleDelayed(1f);
-            m_coinObj[i].GetComponent<EmojiRewardParticle>().m_coinValue = Mathf.FloorToInt(1f * coinValue / m_coinObj.Count);
+            m_coinObj[i].GetComponent<EmojiRewardParticle>().m_coinValue = Mathf.FloorToInt(1f * coinValue / m_coinObj.Count) + (i < coinValue % m_coinObj.Count ? 1 : 0);
         }
 
         m_objectParticle.GetComponent<ParticleSystem>().Play();

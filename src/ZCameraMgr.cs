@@ -42,9 +42,12 @@ public class ZCameraMgr : MonoBehaviour
 
     public void DoShake()
     {
-        // Calling this mid-shake saves the shaken pose as the new origin.
-        OriginalPos = transform.position;
-        OriginalRot = transform.rotation;
+        // Mid-shake, the pose saved before the shake stays the origin.
+        if (!Shaking)
+        {
+            OriginalPos = transform.position;
+            OriginalRot = transform.rotation;
+        }
 
         ShakeIntensity = 0.1f;
         ShakeDecay = 0.01f;

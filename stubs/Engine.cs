@@ -73,6 +73,7 @@ namespace UnityEngine
 		public static void Frame(float seconds)
 		{
 			frameCount++;
+			Time.unscaledDeltaTime = seconds;
 			Time.deltaTime = seconds * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Input.BeginFrame();
@@ -318,7 +319,8 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		public Coroutine StartCoroutine(IEnumerator routine) => StartCoroutine(routine, null);
+		/// <summary>As in Unity, a null routine throws.</summary>
+		public Coroutine StartCoroutine(IEnumerator routine) => StartCoroutine(routine ?? throw new NullReferenceException("routine is null"), null);
 
 		/// <summary>Only a coroutine started by name stops by name, as in Unity.</summary>
 		public Coroutine StartCoroutine(string methodName) => StartCoroutine((IEnumerator)Engine.Invoke(this, methodName), methodName);

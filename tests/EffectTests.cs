@@ -11,11 +11,11 @@ public class EffectTests : SceneTest
 	{
 		GameScene game = StartGame(false);
 		RewardParticleForce force = RewardParticleForce.Instance;
-		force.ActivateRewardsEffect(20);
+		force.ActivateRewardsEffect(22);
 		Assert.All(force.m_coinObj, c => Assert.True(c.activeSelf));
 		Assert.True(force.m_objectParticle.GetComponent<ParticleSystem>().isPlaying);
 		Engine.Run(2.5f);
-		Assert.Equal("20/100", game.m_textHit.text);
+		Assert.Equal("22/100", game.m_textHit.text);
 		Assert.All(force.m_coinObj, c => Assert.Equal(game.m_textHit.transform.position, c.transform.position));
 		Key(KeyCode.L);
 		Assert.All(force.m_coinObj, c => Assert.Equal(force.transform.position, c.transform.position));
@@ -32,6 +32,7 @@ public class EffectTests : SceneTest
 		Assert.True(particle.transform.position.y > 0.3f);
 		Engine.Run(0.3f);
 		Assert.False(particle.gameObject.activeSelf);
+		Assert.Equal(1f, particle.transform.position.y, 3);
 	}
 
 	[Fact]
