@@ -356,7 +356,7 @@ public class GameScene : MonoBehaviour
 		}
 		for (int i = 0; i < instance.m_listModes.Count; i++)
 		{
-			if ((bool)PlayerPrefs.HasKey("Attempts" + i))
+			if (PlayerPrefs.HasKey("Attempts" + i))
 			{
 				continue;
 			}
@@ -394,14 +394,14 @@ public class GameScene : MonoBehaviour
 	{
 		m_objectTutorialHand1.SetActive(true);
 		m_objectTutorialHand2.SetActive(false);
-		LeanTween.delayedCall(1f, new Action(AnimateHand2));
+		LeanTween.delayedCall(1f, AnimateHand2);
 	}
 
 	private void AnimateHand2()
 	{
 		m_objectTutorialHand1.SetActive(false);
 		m_objectTutorialHand2.SetActive(true);
-		LeanTween.delayedCall(1f, new Action(AnimateHand1));
+		LeanTween.delayedCall(1f, AnimateHand1);
 	}
 
 	private void IncreaseAttempts()
@@ -437,7 +437,7 @@ public class GameScene : MonoBehaviour
 
 	private void CheckScore()
 	{
-		if (m_currentThrowTime >= (float)m_listLevelDesign[m_currentLevel % m_listLevelDesign.Count].x + Mathf.FloorToInt(m_currentLevel / m_listLevelDesign.Count) - (float)m_listLevelDesign[m_currentLevel % m_listLevelDesign.Count].y && m_currentThrowTime <= (float)m_listLevelDesign[m_currentLevel % m_listLevelDesign.Count].x + Mathf.FloorToInt(m_currentLevel / m_listLevelDesign.Count) + (float)m_listLevelDesign[m_currentLevel % m_listLevelDesign.Count].y)
+		if (m_currentThrowTime >= m_listLevelDesign[m_currentLevel % m_listLevelDesign.Count].x + Mathf.FloorToInt(m_currentLevel / m_listLevelDesign.Count) - m_listLevelDesign[m_currentLevel % m_listLevelDesign.Count].y && m_currentThrowTime <= m_listLevelDesign[m_currentLevel % m_listLevelDesign.Count].x + Mathf.FloorToInt(m_currentLevel / m_listLevelDesign.Count) + m_listLevelDesign[m_currentLevel % m_listLevelDesign.Count].y)
 		{
 			Success();
 			m_textScoreResult.text = "SUCCESS!";
@@ -521,7 +521,7 @@ public class GameScene : MonoBehaviour
 				}
 				break;
 			case 1:
-				if ((double)Input.acceleration.magnitude <= 1.0)
+				if (Input.acceleration.magnitude <= 1.0)
 				{
 					m_isThrowingState = 2;
 					Debug.Log("2 Apex  : " + m_currentThrowTime);
@@ -531,7 +531,7 @@ public class GameScene : MonoBehaviour
 				m_textScore.text = string.Empty + (float)Math.Round(m_currentThrowTime, 2) + "s";
 				break;
 			case 2:
-				if ((double)Input.acceleration.magnitude > 1.5)
+				if (Input.acceleration.magnitude > 1.5)
 				{
 					m_isThrowingState = 3;
 					Debug.Log("3 Falling");
@@ -540,7 +540,7 @@ public class GameScene : MonoBehaviour
 				m_textScore.text = string.Empty + (float)Math.Round(m_currentThrowTime, 2) + "s";
 				break;
 			case 3:
-				if ((double)Input.acceleration.magnitude <= 1.0)
+				if (Input.acceleration.magnitude <= 1.0)
 				{
 					Debug.Log("Start : " + m_currentApexTime);
 					Debug.Log("End : " + (m_currentThrowTime - m_currentApexTime));
@@ -661,13 +661,13 @@ public class GameScene : MonoBehaviour
 		m_objectReadyUnlock.SetActive(true);
 		LeanTween.scale(m_objectReadyUnlock, m_objectReadyUnlock.transform.localScale + new Vector3(0.2f, 0.2f, 0.2f), 0.2f).setLoopCount(2).setLoopPingPong()
 			.setEase(LeanTweenType.easeInOutCubic);
-		LeanTween.delayedCall(1.505f, new Action(SetupLevel));
+		LeanTween.delayedCall(1.505f, SetupLevel);
 		ZSingleton<ZAudioMgr>.Instance.PlaySFX(m_audioButton);
 	}
 
 	private void ShowReward()
 	{
-		LeanTween.delayedCall(2f, new Action(SetupLevel));
+		LeanTween.delayedCall(2f, SetupLevel);
 		ZRewardsMgr.instance.ShowReward();
 		ZSingleton<ZAudioMgr>.Instance.PlaySFX(m_audioButton);
 	}
@@ -713,7 +713,7 @@ public class GameScene : MonoBehaviour
 			ZSingleton<ZAudioMgr>.Instance.PlaySFX(m_audioDie);
 			m_objectParticle.SetActive(true);
 			StopCoroutine("whileTest");
-			LeanTween.delayedCall(3.5f, new Action(SuccessRoutine2));
+			LeanTween.delayedCall(3.5f, SuccessRoutine2);
 			m_eState = GAME_STATE.RESULTS;
 			m_currentAttempts++;
 			PlayerPrefs.SetInt("attempts", m_currentAttempts);
@@ -786,7 +786,7 @@ public class GameScene : MonoBehaviour
 			break;
 		}
 		default:
-			LeanTween.delayedCall(1f, new Action(SetupLevel));
+			LeanTween.delayedCall(1f, SetupLevel);
 			break;
 		}
 	}
@@ -799,10 +799,10 @@ public class GameScene : MonoBehaviour
 			ContinueLevel();
 			break;
 		case ShowResult.Skipped:
-			LeanTween.delayedCall(1f, new Action(SetupLevel));
+			LeanTween.delayedCall(1f, SetupLevel);
 			break;
 		case ShowResult.Failed:
-			LeanTween.delayedCall(1f, new Action(SetupLevel));
+			LeanTween.delayedCall(1f, SetupLevel);
 			break;
 		}
 	}
@@ -811,14 +811,14 @@ public class GameScene : MonoBehaviour
 	{
 		m_textLevel.text = "Level";
 		m_textLevelIndicator.text = "LEVEL " + m_currentLevel;
-		LeanTween.delayedCall(1f, new Action(SuccessRoutine2));
+		LeanTween.delayedCall(1f, SuccessRoutine2);
 		ZSingleton<ZAudioMgr>.Instance.PlaySFX(m_audioButton);
 	}
 
 	private void SuccessRoutine2()
 	{
 		m_textLevelIndicator.text = "LEVEL " + (m_currentLevel + 1);
-		LeanTween.delayedCall(1.5f, new Action(SuccessRoutine3));
+		LeanTween.delayedCall(1.5f, SuccessRoutine3);
 		ZSingleton<ZAudioMgr>.Instance.PlaySFX(m_audioButton);
 		if (m_currentLevel > 1 && ZRewardsMgr.instance.WillShowRewardSuccess())
 		{
@@ -983,24 +983,16 @@ public class GameScene : MonoBehaviour
 	{
 		AndroidJavaClass intentClass = new AndroidJavaClass("android.content.Intent");
 		AndroidJavaObject intentObject = new AndroidJavaObject("android.content.Intent");
-		intentObject.Call<AndroidJavaObject>("setAction", new object[1] { intentClass.GetStatic<string>("ACTION_SEND") });
+		intentObject.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND"));
 		AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
-		AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("parse", new object[1] { "file://" + imagePath });
-		intentObject.Call<AndroidJavaObject>("putExtra", new object[2]
-		{
-			intentClass.GetStatic<string>("EXTRA_STREAM"),
-			uriObject
-		});
-		intentObject.Call<AndroidJavaObject>("setType", new object[1] { "image/png" });
-		intentObject.Call<AndroidJavaObject>("putExtra", new object[2]
-		{
-			intentClass.GetStatic<string>("EXTRA_TEXT"),
-			shareText
-		});
+		AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("parse", "file://" + imagePath);
+		intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);
+		intentObject.Call<AndroidJavaObject>("setType", "image/png");
+		intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), shareText);
 		AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
-		AndroidJavaObject jChooser = intentClass.CallStatic<AndroidJavaObject>("createChooser", new object[2] { intentObject, subject });
-		currentActivity.Call("startActivity", new object[1] { jChooser });
+		AndroidJavaObject jChooser = intentClass.CallStatic<AndroidJavaObject>("createChooser", intentObject, subject);
+		currentActivity.Call("startActivity", jChooser);
 		yield break;
 	}
 
@@ -1131,7 +1123,7 @@ public class GameScene : MonoBehaviour
 	public void UpdateCoinBar(float p_totalCoins)
 	{
 		float num = 0f;
-		if (p_totalCoins > (float)GetCurrentShopPrice())
+		if (p_totalCoins > GetCurrentShopPrice())
 		{
 			num = 100f;
 		}
@@ -1144,7 +1136,7 @@ public class GameScene : MonoBehaviour
 	private void AddCoinRoutine()
 	{
 		ZRewardsMgr.instance.ShowShopButton(true);
-		LeanTween.delayedCall(1f, new Action(ShowShopAvailable));
+		LeanTween.delayedCall(1f, ShowShopAvailable);
 	}
 
 	public void RestoreAds()
@@ -1357,7 +1349,7 @@ public class GameScene : MonoBehaviour
 
 	private int GetCameraLevel()
 	{
-		int num = Mathf.FloorToInt((float)m_currentLevel * 1f / 20f);
+		int num = Mathf.FloorToInt(m_currentLevel * 1f / 20f);
 		if (num >= 2)
 		{
 			num = 2;
@@ -1401,8 +1393,7 @@ public class GameScene : MonoBehaviour
 
 	private void PlayRandomMissSfx()
 	{
-		float num = UnityEngine.Random.Range(0, 6);
-		switch ((int)num)
+		switch (UnityEngine.Random.Range(0, 6))
 		{
 		case 0:
 			ZSingleton<ZAudioMgr>.Instance.PlaySFX(m_audioMiss);
