@@ -725,9 +725,9 @@ public class GameScene : MonoBehaviour
 			ZSingleton<ZPlatformCenterMgr>.Instance.PostScore(PlayerPrefs.GetInt(ZGameMgr.instance.m_listLeaderboard[m_currentMode].saveName), ZGameMgr.instance.m_listLeaderboard[m_currentMode].leaderboardAndroid);
 			if (m_currentMode == 1)
 			{
-				foreach (GameObject listBird in m_listBirds)
+				foreach (GameObject bird in m_listBirds)
 				{
-					listBird.GetComponent<Rigidbody2D>().velocity = new Vector2(-10f, 0f);
+					bird.GetComponent<Rigidbody2D>().velocity = new Vector2(-10f, 0f);
 				}
 			}
 			if (m_currentMode == 3)
@@ -1122,14 +1122,14 @@ public class GameScene : MonoBehaviour
 
 	public void UpdateCoinBar(float p_totalCoins)
 	{
-		float num = 0f;
+		float fillAmount = 0f;
 		if (p_totalCoins > GetCurrentShopPrice())
 		{
-			num = 100f;
+			fillAmount = 100f;
 		}
 		else
 		{
-			num = remapValue(p_totalCoins, 0f, GetCurrentShopPrice(), 0f, 1f);
+			fillAmount = remapValue(p_totalCoins, 0f, GetCurrentShopPrice(), 0f, 1f);
 		}
 	}
 
@@ -1173,18 +1173,18 @@ public class GameScene : MonoBehaviour
 
 	private void SetupBird()
 	{
-		int num = 0;
-		foreach (ShopBird listShopBird in m_listShopBirds)
+		int index = 0;
+		foreach (ShopBird shopBird in m_listShopBirds)
 		{
-			if (num == m_currentBird)
+			if (index == m_currentBird)
 			{
-				listShopBird.objectImage.SetActive(true);
+				shopBird.objectImage.SetActive(true);
 			}
 			else
 			{
-				listShopBird.objectImage.SetActive(false);
+				shopBird.objectImage.SetActive(false);
 			}
-			num++;
+			index++;
 		}
 	}
 
@@ -1212,18 +1212,18 @@ public class GameScene : MonoBehaviour
 			m_textHit.text = m_currentHits + "/" + GetCurrentShopPrice() + m_stringSuffix;
 			m_textHit2.text = m_currentHits + "/" + GetCurrentShopPrice() + m_stringSuffix;
 			ShopScene.instance.SetupScene(true, true);
-			int num = 0;
-			int num2 = 0;
-			foreach (ShopBird listShopBird in m_listShopBirds)
+			int index = 0;
+			int birdsBought = 0;
+			foreach (ShopBird shopBird in m_listShopBirds)
 			{
-				if (PlayerPrefs.GetInt("birdbought" + num) == 1)
+				if (PlayerPrefs.GetInt("birdbought" + index) == 1)
 				{
-					num2++;
+					birdsBought++;
 				}
-				num++;
+				index++;
 			}
 			UpdateCoinBar(m_currentHits);
-			if (num2 >= 15)
+			if (birdsBought >= 15)
 			{
 				ZSingleton<ZPlatformCenterMgr>.Instance.PostUnlockAchievement("ACHIEVEMENT_BIRDS_ID");
 			}
@@ -1323,24 +1323,24 @@ public class GameScene : MonoBehaviour
 
 	public void ShowHomeUI()
 	{
-		foreach (GameObject listButton in m_listButtons)
+		foreach (GameObject button in m_listButtons)
 		{
-			listButton.gameObject.SetActive(true);
+			button.gameObject.SetActive(true);
 		}
 		m_objectTopBar.SetActive(true);
 		if (!m_animateIn)
 		{
-			foreach (GameObject listButton2 in m_listButtons)
+			foreach (GameObject button in m_listButtons)
 			{
-				listButton2.gameObject.SetActive(true);
+				button.gameObject.SetActive(true);
 			}
-			foreach (GameObject listLeftObject in m_listLeftObjects)
+			foreach (GameObject leftObject in m_listLeftObjects)
 			{
-				LeanTween.moveLocal(listLeftObject, new Vector3(m_currentLeftGroupPosition, listLeftObject.transform.localPosition.y, listLeftObject.transform.localPosition.z), 0.8f).setEase(LeanTweenType.easeOutQuint);
+				LeanTween.moveLocal(leftObject, new Vector3(m_currentLeftGroupPosition, leftObject.transform.localPosition.y, leftObject.transform.localPosition.z), 0.8f).setEase(LeanTweenType.easeOutQuint);
 			}
-			foreach (GameObject listRightObject in m_listRightObjects)
+			foreach (GameObject rightObject in m_listRightObjects)
 			{
-				LeanTween.moveLocal(listRightObject, new Vector3(m_currentRightGroupPosition, listRightObject.transform.localPosition.y, listRightObject.transform.localPosition.z), 0.8f).setEase(LeanTweenType.easeOutQuint);
+				LeanTween.moveLocal(rightObject, new Vector3(m_currentRightGroupPosition, rightObject.transform.localPosition.y, rightObject.transform.localPosition.z), 0.8f).setEase(LeanTweenType.easeOutQuint);
 			}
 			m_animateIn = true;
 		}
@@ -1349,16 +1349,16 @@ public class GameScene : MonoBehaviour
 
 	private int GetCameraLevel()
 	{
-		int num = Mathf.FloorToInt(m_currentLevel * 1f / 20f);
-		if (num >= 2)
+		int cameraLevel = Mathf.FloorToInt(m_currentLevel * 1f / 20f);
+		if (cameraLevel >= 2)
 		{
-			num = 2;
+			cameraLevel = 2;
 		}
 		if (m_currentLevel >= 100)
 		{
-			num = 3;
+			cameraLevel = 3;
 		}
-		return num;
+		return cameraLevel;
 	}
 
 	private void ContinueLevel()
