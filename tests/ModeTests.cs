@@ -67,7 +67,7 @@ public class ModeTests : SceneTest
 		Assert.True(emoji.transform.localScale.x > 1f);
 		float speed = emoji.GetComponent<ZRotator>().speed.z;
 		Assert.InRange(speed, -100f, 99f);
-		Assert.Equal((speed * 0.11f + 360f) % 360f, emoji.transform.localEulerAngles.z, 1);
+		Assert.Equal((speed * 0.11f + 360f) % 360f, emoji.transform.localEulerAngles.z, 0.01f);
 		emoji.ResetEffects();
 		Engine.Run(0.5f);
 		Assert.Equal(Vector3.one, emoji.transform.localScale);
